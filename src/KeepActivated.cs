@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class KeepActivated : SatelliteAI {
+    public override void Begin(int controlled)
+    {
+        Control.Instance.ActivateSatellite(controlled);
+    }
+}

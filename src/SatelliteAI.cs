@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public abstract class SatelliteAI : MonoBehaviour {
+    public abstract void Begin(int controlled);
+}
