@@ -491,7 +491,7 @@ public class Control : MonoBehaviour {
 	{
 		foreach( Orbit o in orbits )
 		{
-			o.RemoveSatellites( destroySat: true );
+			o.RemoveSatellites( destroySatellites: true );
 			Destroy( o.Center );
 		}
 		orbits.Clear();
@@ -534,7 +534,7 @@ public class Control : MonoBehaviour {
 	/// <param name="index">Indice del prefab segun el ESatellite correspondiente</param>
 	public void AddSatellite( int orbit, int index )
 	{
-		ModuleData orbitModule = MeteorzHelper.Instance.SatelliteModule[(ESatellite) index];
+		EModules orbitModule = MeteorzHelper.Instance.SatelliteModule[(ESatellite) index];
 		ModuleData module = DataManager.Instance.CurrentUser.Adventure.Stargen.ModDictionary[orbitModule];
 
 		// Instanciar el primero
@@ -767,7 +767,7 @@ public class Control : MonoBehaviour {
 
 	public static float GetLevel()
 	{
-		return MeteorzHelper.GetLevel( DataManager.Instance.CurrentUser.Adventure.Stargen.Energy );
+		return GetLevel( DataManager.Instance.CurrentUser.Adventure.Stargen.Energy );
 	}
 
 	public int GetTotalEnergyForLevel( int level )

@@ -16,4 +16,10 @@ public class PrimaryModuleData : UpgradeableModuleData{
 	}
 
 	public PrimaryModuleData(JSONObjectBoomlagoon obj) : base(obj){}
+
+	// The Stargen builds no satellite of its own.
+	public override int SetUpgrades (GameObject satellite)
+	{
+		return 1;
+	}
 }
