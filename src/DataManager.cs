@@ -197,7 +197,7 @@ public class DataManager
         JSONArray jsonA = JSONArray.Parse(PlayerPrefs.GetString("profiles"));
         for (int i = 0; i < jsonA.Length; i++)
         {
-            if(jsonA[i].Obj.GetString("name") == username)
+            if(jsonA[i].Str == username)
             {
                 jsonA.Remove(i);
             }
@@ -211,7 +211,7 @@ public class DataManager
         List<User> users = new List<User>();
         JSONArray jsonA = JSONArray.Parse(PlayerPrefs.GetString("profiles"));
         for(int i = 0; i < jsonA.Length; i++) { 
-            users.Add(new User(jsonA[i].Obj));
+            users.Add(Instance.GetUser(jsonA[i].Str));
         }
         return users;
     }
@@ -223,7 +223,7 @@ public class DataManager
         JSONArray jsonA = JSONArray.Parse(PlayerPrefs.GetString("profiles"));
         for (int i = 0; i < jsonA.Length; i++)
         {
-            users.Add(jsonA[i].Obj.GetString("name"));
+            users.Add(jsonA[i].Str);
         }
         return users;
     }
