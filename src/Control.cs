@@ -165,6 +165,9 @@ public class Control : MonoBehaviour {
 	void Start()
 	{
 		tutorial = Tutorial.Instance;
+		for( int i = 0; i < orbitCount; i++ )
+			AddSatellite( i, LevelSettings.Instance.Satellites[i] );
+		StartCoroutine( SceneIntro() );
 	}
 
 

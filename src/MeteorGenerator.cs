@@ -282,7 +282,7 @@ public class MeteorGenerator : MonoBehaviour, IMeteorListener
     internal void EndGeneration()
     {
         ActiveGenerator = false;
-        for (int i = 0; i < meteorz.Count; i++)
+        for (int i = meteorz.Count - 1; i >= 0; i--)
         {
             GameObject m = meteorz[i];
             if (m != null)
