@@ -121,9 +121,20 @@ public static class Commands
         return true;
     }
 
+    /// <summary>The active objects on screen: those under a disabled Canvas are hidden.</summary>
     static IEnumerable<GameObject> Active()
     {
-        return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject);
+        return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject).Where(Shown);
+    }
+
+    static bool Shown(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            Canvas canvas = t.GetComponent<Canvas>();
+            if (canvas != null && !canvas.enabled) return false;
+        }
+        return true;
     }
 
     static bool Point(string[] words, out Vector3 point)

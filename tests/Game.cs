@@ -10,6 +10,7 @@ public static class Game
     public static void Start(string scene = "Menu")
     {
         Simulation.Reset();
+        LevelSettings.Instance.ClearStats();
         PlayerPrefs.Path = Path.Combine(Path.GetTempPath(), "meteorz-test-" + Path.GetRandomFileName() + ".json");
         DataManager.Instance.InitializeData();
         Scenes.RegisterAll();
