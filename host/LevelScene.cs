@@ -105,12 +105,7 @@ public static class LevelScene
     {
         // Camera, with the Control as its child: its box trigger (sized by the generator to the
         // visible area) sits on the game plane z = 0.
-        GameObject cam = Make("Main Camera");
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0, 0, -10);
-        Camera camera = Add<Camera>(cam);
-        camera.orthographic = true;
-        camera.orthographicSize = 10;
+        GameObject cam = MainCamera(new Vector3(0, 0, -10), 10).gameObject;
 
         GameObject controlGO = Make("Control", cam);
         controlGO.transform.localPosition = new Vector3(0, 0, 10);

@@ -12,7 +12,7 @@ public static class MenuScenes
     /// menu is loaded again).</summary>
     public static void BuildMenu()
     {
-        MainCamera(Vector3.zero);
+        SceneKit.MainCamera(Vector3.zero);
 
         GameObject persistent = SceneKit.Make("Meteorz");
         Meteorz meteorz = SceneKit.Add<Meteorz>(persistent);
@@ -49,7 +49,7 @@ public static class MenuScenes
     /// <summary>The credits: their text (MusicManager plays the credits music). No script leads back.</summary>
     public static void BuildCredits()
     {
-        MainCamera(Vector3.zero);
+        SceneKit.MainCamera(Vector3.zero);
         GameObject canvas = Canvas();
         SceneKit.Text("Title", canvas, "Credits");
         SceneKit.Text("Credits Text", canvas, "Design, code, art and music by the Meteorz team. Thanks for playing!");
@@ -59,7 +59,7 @@ public static class MenuScenes
     public static void BuildStoryIntro()
     {
         var stops = new[] { new Vector3(0, 0, -10), new Vector3(30, 0, -10), new Vector3(60, 0, -10), new Vector3(90, 0, -10), new Vector3(120, 0, -10) };
-        GameObject camera = MainCamera(stops[0]);
+        GameObject camera = SceneKit.MainCamera(stops[0]).gameObject;
         GameObject canvas = Canvas();
         GameObject storyText = SceneKit.Text("Story Text", canvas).gameObject;
         SceneKit.Add<Animator>(storyText);
@@ -114,16 +114,6 @@ public static class MenuScenes
         planet.explosion = SceneKit.Clip("Explosion", 1.5f);
     }
 
-    static GameObject MainCamera(Vector3 position)
-    {
-        GameObject go = SceneKit.Make("Main Camera");
-        go.tag = "MainCamera";
-        go.transform.position = position;
-        Camera camera = SceneKit.Add<Camera>(go);
-        camera.orthographic = true;
-        camera.orthographicSize = 5;
-        return go;
-    }
 
     static GameObject Canvas()
     {

@@ -11,12 +11,7 @@ public static class PlanetSelectorScene
 {
     public static void Build()
     {
-        var cam = Make("Main Camera");
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0, 0, -50);
-        var camera = Add<Camera>(cam);
-        camera.orthographic = true;
-        camera.orthographicSize = 5;
+        var camera = MainCamera(new Vector3(0, 0, -50));
 
         var root = Make("PlanetSelector");
         Add<BoxCollider>(root);

@@ -57,6 +57,17 @@ public static class SceneKit
         return clips;
     }
 
+    /// <summary>The scene's main camera (orthographic, tagged MainCamera).</summary>
+    public static Camera MainCamera(Vector3 position, float size = 5f)
+    {
+        GameObject go = Make("Main Camera");
+        go.tag = "MainCamera";
+        go.transform.position = position;
+        Camera camera = go.AddComponent<Camera>();
+        camera.orthographicSize = size;
+        return camera;
+    }
+
     public static GameObject Prefab(string name)
     {
         var go = new GameObject(name);

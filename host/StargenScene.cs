@@ -9,9 +9,7 @@ public static class StargenScene
 {
     public static void Build()
     {
-        var cam = Make("Main Camera");
-        cam.tag = "MainCamera";
-        Add<Camera>(cam).orthographic = true;
+        MainCamera(Vector3.zero);
 
         var root = Make("Stargen");
         Add<Canvas>(root);
