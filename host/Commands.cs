@@ -106,8 +106,11 @@ public static class Commands
         Toggle toggle = target.GetComponent<Toggle>();
         if ((button != null && !button.interactable) || (toggle != null && !toggle.interactable))
             return path + " cannot be clicked now";
-        if (button != null) button.onClick.Invoke();
-        if (toggle != null) toggle.isOn = !toggle.isOn;
+        Simulation.Press(() =>
+        {
+            if (button != null) button.onClick.Invoke();
+            if (toggle != null) toggle.isOn = !toggle.isOn;
+        });
         Simulation.Frame();
         return "";
     }

@@ -13,6 +13,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static readonly List<Action> presses = new List<Action>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<string> sceneOrder = new List<string>();
         static string pendingLevel;
@@ -89,6 +90,8 @@ namespace UnityEngine
             Physics.Step(Time.deltaTime);
             foreach (MonoBehaviour mb in Scripts())
                 if (Running(mb) && !mb.started) { mb.started = true; mb.Send("Start"); }
+            foreach (Action press in presses.ToArray()) press();
+            presses.Clear();
             foreach (MonoBehaviour mb in Scripts())
                 if (Running(mb) && mb.started) mb.Send("Update");
             foreach (Coroutine c in coroutines.ToArray()) if (c.Ready(false)) c.Advance();
@@ -156,6 +159,9 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode key) { Input.pendingKeys.Add(key); }
+
+        /// <summary>A press of a UI element, delivered in the next frame after Start and before Update, as the UI's events are.</summary>
+        public static void Press(Action press) { presses.Add(press); }
         public static void SetMouse(Vector3 screenPosition) { Input.mousePosition = screenPosition; }
         public static void MouseDown() { Input.Press(true); }
         public static void MouseUp() { Input.Press(false); }
@@ -167,6 +173,7 @@ namespace UnityEngine
             objects.Clear();
             coroutines.Clear();
             destroys.Clear();
+            presses.Clear();
             pendingLevel = null;
             frame = cloning = 0;
             gameTime = 0;
