@@ -30,8 +30,20 @@ namespace UnityEngine
             MethodInfo m = FindMethod(GetType(), name);
             if (m == null) return null;
             object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-            return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+            try { return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null); }
+            catch (Exception e) { LogException(e); return null; }
         }
+
+        static readonly HashSet<string> logged = new HashSet<string>();
+
+        /// <summary>As Unity, a script's exception is logged (each one once, as a collapsed console) and the game goes on.</summary>
+        internal static void LogException(Exception e)
+        {
+            string where = e.StackTrace?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System."));
+            if (logged.Add(e.GetType().Name + e.Message + where)) Simulation.Print(e.GetType().Name + ": " + e.Message + " " + where);
+        }
+
+        internal static void ClearLog() { logged.Clear(); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
 
@@ -99,7 +111,7 @@ namespace UnityEngine
             lastFrame = Simulation.frame;
             bool more;
             try { more = routine.MoveNext(); }
-            catch { done = true; throw; }
+            catch (Exception e) { done = true; MonoBehaviour.LogException(e); return; }
             if (!more) { done = true; return; }
             current = routine.Current;
             if (current is WaitForSeconds w) resumeAt = Simulation.gameTime + w.seconds;

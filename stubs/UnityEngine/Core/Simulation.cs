@@ -90,7 +90,11 @@ namespace UnityEngine
             Physics.Step(Time.deltaTime);
             foreach (MonoBehaviour mb in Scripts())
                 if (Running(mb) && !mb.started) { mb.started = true; mb.Send("Start"); }
-            foreach (Action press in presses.ToArray()) press();
+            foreach (Action press in presses.ToArray())
+            {
+                try { press(); }
+                catch (Exception e) { MonoBehaviour.LogException(e); }
+            }
             presses.Clear();
             foreach (MonoBehaviour mb in Scripts())
                 if (Running(mb) && mb.started) mb.Send("Update");
@@ -185,6 +189,7 @@ namespace UnityEngine
             Input.Clear();
             Screen.showCursor = true;
             Printed.Clear();
+            MonoBehaviour.ClearLog();
             Physics.ResetState();
         }
     }
