@@ -11,7 +11,9 @@ public static class Game
     {
         Simulation.Reset();
         LevelSettings.Instance.ClearStats();
-        PlayerPrefs.Path = Path.Combine(Path.GetTempPath(), "meteorz-test-" + Path.GetRandomFileName() + ".json");
+        string profile = Path.Combine(Path.GetTempPath(), "meteorz-test-" + System.Environment.ProcessId + ".json");
+        File.Delete(profile);
+        PlayerPrefs.Path = profile;
         DataManager.Instance.InitializeData();
         Scenes.RegisterAll();
         Simulation.LoadNow("Menu");
