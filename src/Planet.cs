@@ -1,7 +1,7 @@
 /*
  * The level's planet: its data, colour and health come from LevelSettings. Meteors hitting it
- * lower its health by their size (a comet destroys it at once) and its listeners hear each hit
- * and, once, its destruction. It also runs the quartz wave and the no-quartz swell.
+ * lower its health by their size (a comet by its whole initial health) and its listeners hear
+ * each hit and, once, its destruction. It also runs the quartz wave and the no-quartz swell.
  */
 using UnityEngine;
 using System.Collections;
@@ -32,7 +32,7 @@ public class Planet : MonoBehaviour {
 	void OnCollisionEnter( Collision collision ) {
 		if( collision.gameObject.CompareTag( ETags.Meteor.ToString() ) ) {
 			if( collision.gameObject.GetComponent<Comet>() != null )
-				health = 0;
+				health -= initialHealth;
 			else
 				health -= meteorDamage * collision.transform.localScale.x;
 

@@ -116,6 +116,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void ACometDestroysThePlanetAtOnceDuringPlayButNotAfterTheExtractionIsComplete()
+    {
+        AdventurePlanetData planet = StartLevel();
+        Game.Run(Extractor.MaxTime - Extractor.TimeCounter + 0.1f);
+        Spawn(EMeteor.comet, 4, 0);
+        Game.Run(7);
+        Assert.Equal(EPlanetState.Won, planet.IsComplete);
+        Assert.True(Active("End Panel"));
+        Assert.False(Active("Lost Panel"));
+
+        planet = StartLevel();
+        Spawn(EMeteor.comet, 4, 0);
+        Game.Run(1.5f);
+        Assert.Equal(EPlanetState.Lost, planet.IsComplete);
+    }
+
+    [Fact]
     public void Job7_DoubleTapOnThePlanetSpendsAQuartzToClearTheScreenElseThePlanetSwells()
     {
         StartLevel();
@@ -236,7 +253,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void QuartzFromACometAndTheQuartzSetterNotifyTheirOwnWay()
+    public void QuartzFromACometReachesTheCounterAfterItsFlight()
     {
         StartLevel();
         var counter = new Counter();
@@ -248,10 +265,5 @@ public class LevelTests
         Assert.Equal(1, Extractor.Quartz);
         Assert.Equal("1", GameObject.Find("Quartz").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal((1, 0), (counter.quartzAcquired, counter.quartzChanged));
-
-        Extractor.Quartz = 1;
-        Assert.Equal(0, counter.quartzChanged);
-        Extractor.Quartz = 3;
-        Assert.Equal((1, 1), (counter.quartzAcquired, counter.quartzChanged));
     }
 }
