@@ -68,6 +68,8 @@ public class MusicManager : MonoBehaviour {
 	}
 	
 	void SetMusic(){
+		StopAllCoroutines();
+		musicSource.loop = true;
 		MusicMute = !DataManager.Instance.Music;
 		AudioClip[] clips;
 		switch(Application.loadedLevelName){

@@ -71,7 +71,9 @@ public class MenuTests
             if (stops.Count == 0 || stops.Last() != at) stops.Add(at);
             Game.Run(0.1f);
         }
-        Assert.Equal(intro.script, captions);
+        Assert.Equal(new[] { "We need resources", "and most importantly...",
+            "Your mission is to collect them from planets and meteors around the universe",
+            "We need to finish what we started", "We need to finish our home", "The Stargen", "Get ready for" }, captions);
         Assert.Equal(new[] { intro.scene1, intro.scene3, intro.scene2, intro.scene4, intro.scene5 }, stops);
         Assert.Equal("PlanetSelector", Application.loadedLevelName);
         Assert.Contains("Funnel:Story", string.Join("\n", Simulation.Printed));
@@ -102,6 +104,12 @@ public class MenuTests
         Assert.Same(music, MusicManager.Instance);
         Assert.Single(Object.FindObjectsOfType(typeof(Meteorz)));
         Assert.Same(music.preMenu, music.musicSource.clip);
+
+        // Left during the menu's intro: the next scene's music keeps looping.
+        Game.Do("click Credits");
+        Game.Run(music.preMenu.length + 0.2f);
+        Assert.Contains(music.musicSource.clip, music.credits);
+        Assert.True(music.musicSource.loop);
     }
 
     [Fact]
