@@ -60,6 +60,8 @@ public class PortalSatellite : ArtificialSatellite {
 		if (copy) {
 			GameObject clone = Instantiate(meteor, exit + transform.right * meteor.transform.localScale.x, meteor.transform.rotation) as GameObject;
 			clone.rigidbody.velocity = Quaternion.AngleAxis(-20, Vector3.forward) * transform.up * speed;
+			clone.GetComponent<Meteor>().AddListener(Control.Instance.Generator);
+			Control.Instance.Generator.meteorz.Add(clone);
 		}
 	}
 

@@ -174,6 +174,7 @@ public class SatelliteTests
         Meteor[] thrown = Live<Meteor>();
         Assert.Equal(2, thrown.Length);
         Assert.All(thrown, m => Assert.True(m.transform.position.y < -6 && m.rigidbody.velocity.y < 0));
+        Assert.All(thrown, m => Assert.Contains(m.gameObject, Control.Instance.Generator.meteorz));
 
         // Thrown off the screen: both count as destroyed.
         Game.Run(1);
