@@ -193,7 +193,7 @@ public static class LevelScene
         return go;
     }
 
-    /// <summary>The level's canvas and LevelGUI: play panel, pause panel, end panels (won, lost, rate).</summary>
+    /// <summary>The level's canvas and LevelGUI: play panel, pause panel, end panels (won, lost).</summary>
     static GameObject Gui(GameObject planet)
     {
         GameObject ui = Make("UI");
@@ -240,13 +240,6 @@ public static class LevelScene
         Button("OK", lost, Call(gui, "EndOkClick"));
         Button("Main Menu", lost, gui.MainMenuClick);
         lost.SetActive(false);
-
-        GameObject rate = Make("Rate Panel", ui);
-        Text("Title", rate, "Do you like the game? Rate it!");
-        Button("Rate", rate, Call(gui, "RateClick"));
-        Button("Later", rate, Call(gui, "LaterClick"));
-        Button("No", rate, Call(gui, "NoClick"));
-        rate.SetActive(false);
         return ui;
     }
 

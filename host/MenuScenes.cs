@@ -1,5 +1,4 @@
 // The scenes Menu, Credits and StoryIntro, laid out as their Unity scenes hold them.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -67,9 +66,6 @@ public static class MenuScenes
         IntroControl control = SceneKit.Add<IntroControl>(SceneKit.Make("IntroControl"));
         control.storyText = storyText;
         control.mainCamera = camera;
-        control.script = new List<string> { "We need resources", "and most importantly...",
-            "Your mission is to collect them from planets and meteors around the universe",
-            "We need to finish what we started", "We need to finish our home", "The Stargen", "Get ready for" };
         control.scene1 = stops[0];
         control.scene2 = stops[1];
         control.scene3 = stops[2];
