@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         const float NearClipPlane = 0.3f;
 
-        /// <summary>Always treated as orthographic (the game is 2D).</summary>
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }

@@ -7,20 +7,18 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        static bool pendingDown, pendingUp, down, up, held;
+        static bool pendingDown, pendingUp, down, up;
 
         public static Vector3 mousePosition { get; internal set; }
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 
         internal static void Press(bool pressed)
         {
             if (pressed) pendingDown = true;
             else pendingUp = true;
-            held = pressed;
         }
 
         internal static void BeginFrame()
@@ -42,22 +40,14 @@ namespace UnityEngine
         {
             EndFrame();
             pendingKeys.Clear();
-            pendingDown = pendingUp = held = false;
+            pendingDown = pendingUp = false;
             mousePosition = Vector3.zero;
         }
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        A = 97,
-        D = 100,
-        E = 101,
-        P = 112,
-        S = 115,
-        W = 119
+        E = 101
     }
 }

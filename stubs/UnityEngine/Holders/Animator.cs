@@ -9,11 +9,7 @@ namespace UnityEngine
         [NonSerialized] readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         [NonSerialized] readonly List<string> triggers = new List<string>();
 
-        /// <summary>Stand-in only: every trigger set so far, in order (for tests).</summary>
-        public IReadOnlyList<string> Triggers { get { return triggers; } }
-
         public void SetTrigger(string name) { triggers.Add(name); }
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool b; return bools.TryGetValue(name, out b) && b; }
     }
 }

@@ -13,9 +13,6 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-
-        /// <summary>Stand-in only (no Unity 4 counterpart): reads a point back.</summary>
-        public Vector3 GetPosition(int index) { return positions[index]; }
     }
 
     public class TrailRenderer : Renderer { }

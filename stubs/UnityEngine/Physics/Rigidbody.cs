@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public float mass { get { return m_Mass; } set { m_Mass = value; } }
         public float drag { get { return m_Drag; } set { m_Drag = value; } }
-        public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         [field: NonSerialized] public Vector3 velocity { get; set; }
