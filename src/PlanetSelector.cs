@@ -312,8 +312,8 @@ public class PlanetSelector : MonoBehaviour {
 						}
 					}
 				}
-				btnPlay.GetComponent<Button>().interactable = false;
-				btnPlay.transform.GetChild(0).GetComponent<Text>().color = playClear;
+				btnPlay.GetComponent<Button>().interactable = satA != satelliteButton;
+				btnPlay.transform.GetChild(0).GetComponent<Text>().color = satA != satelliteButton ? Color.white : playClear;
 			}
 			if (satA == satelliteButton) {
 				satA.GetComponent<Animator>().SetBool("grow", true);

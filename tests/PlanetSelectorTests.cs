@@ -47,6 +47,7 @@ public class PlanetSelectorTests
         Assert.Equal("Laser", ps.txtSatelliteB.text);
         Game.Do("click Remove Satellite B");
         Assert.Equal("Choose Satellite", ps.txtSatelliteB.text);
+        Assert.True(ps.btnPlay.GetComponent<Button>().interactable);
         Game.Do("click Mine");
 
         Game.Do("click Play");
