@@ -202,6 +202,8 @@ public class DataManager
                 jsonA.Remove(i);
             }
         }
+        profiles.Remove(username);
+        PlayerPrefs.DeleteKey(username);
         PlayerPrefs.SetString("profiles", jsonA.ToString());
         PlayerPrefs.Save();
     }

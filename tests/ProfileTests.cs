@@ -101,5 +101,9 @@ public class ProfileTests
         DataManager.Instance.DeleteUser("Second");
         Assert.Equal(new[] { "Player" }, DataManager.GetUserNames());
         Assert.Equal("Player", DataManager.GetUsers().Single().Name);
+        Assert.False(PlayerPrefs.HasKey("Second"));
+
+        DataManager.Instance.CreateUser("Third");
+        Assert.Equal(new[] { "Player", "Third" }, DataManager.GetUserNames());
     }
 }
