@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using Boomlagoon.JSON;
 
@@ -293,7 +294,7 @@ public class AdventurePlanetData {
 		forecast = GetMeteorForecast ();
 	}
 		
-	public AdventurePlanetData (JSONObjectBoomlagoon initData) : this(DateTime.Parse(initData.GetString("dateData")), (EPlanetState)(int)initData.GetNumber("isComplete")){
+	public AdventurePlanetData (JSONObjectBoomlagoon initData) : this(DateTime.Parse(initData.GetString("dateData"), CultureInfo.InvariantCulture), (EPlanetState)(int)initData.GetNumber("isComplete")){
 	}
 
 	public DateTime DateData { get{ return dateData;} set {dateData = value;}}
@@ -349,7 +350,7 @@ public class AdventurePlanetData {
 
 	public JSONObjectBoomlagoon GetJSONObject(){
         return new JSONObjectBoomlagoon {
-            { "dateData", this.dateData.ToString() },
+            { "dateData", this.dateData.ToString(CultureInfo.InvariantCulture) },
             { "isComplete", (int)this.isComplete}
         };
 
@@ -357,7 +358,7 @@ public class AdventurePlanetData {
 
 	public static AdventurePlanetData GetAdventurePlanetData(JSONObjectBoomlagoon initData){
 		return new AdventurePlanetData (
-			DateTime.Parse (initData.GetString ("dateData")),
+			DateTime.Parse (initData.GetString ("dateData"), CultureInfo.InvariantCulture),
 			(EPlanetState)(int)initData.GetNumber ("isComplete"));
 	}
 }

@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine.Advertisements;
 
 /// <summary>
@@ -104,10 +105,10 @@ public class Stargen : MonoBehaviour {
         // An ad button appears only when more than 12 hours have passed since the last rewarded ad
         // and an ad is ready; AddMetal and AddQuartz store the time from DateTime.UtcNow, so it is
         // compared against UtcNow.
-        DateTime lastDate = DateTime.Parse(user.MetalAds);
+        DateTime lastDate = DateTime.Parse(user.MetalAds, CultureInfo.InvariantCulture);
         TimeSpan range = DateTime.UtcNow - lastDate;
         MetalAds.SetActive(range.TotalHours > 12 && Advertisement.isReady());
-        lastDate = DateTime.Parse(user.QuartzAds);
+        lastDate = DateTime.Parse(user.QuartzAds, CultureInfo.InvariantCulture);
         range = DateTime.UtcNow - lastDate;
         QuartzAds.SetActive(range.TotalHours > 12 && Advertisement.isReady());
     }
@@ -449,7 +450,7 @@ public class Stargen : MonoBehaviour {
     public void AddMetal(ShowResult result){
         if (result == ShowResult.Finished) {
             DataManager.Instance.CurrentUser.Adventure.Stargen.Metal += 1000;
-            user.MetalAds = System.DateTime.UtcNow.ToString();
+            user.MetalAds = System.DateTime.UtcNow.ToString(CultureInfo.InvariantCulture);
             DataManager.Instance.SaveUser();
             MetalAds.SetActive(false);
             UpdateUserResources();
@@ -466,7 +467,7 @@ public class Stargen : MonoBehaviour {
     public void AddQuartz(ShowResult result){
         if (result == ShowResult.Finished) {
             DataManager.Instance.CurrentUser.Adventure.Stargen.Quartz += 3;
-            user.QuartzAds = System.DateTime.UtcNow.ToString();
+            user.QuartzAds = System.DateTime.UtcNow.ToString(CultureInfo.InvariantCulture);
             DataManager.Instance.SaveUser();
             QuartzAds.SetActive(false);
             UpdateUserResources();

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using Boomlagoon.JSON;
 
 public class User{
@@ -29,7 +30,7 @@ public class User{
 		fbUser = "";
 		rate = false;
 		rateDate = 0;
-		metalAds = quartzAds = DateTime.UtcNow.AddDays(-1).ToString();
+		metalAds = quartzAds = DateTime.UtcNow.AddDays(-1).ToString(CultureInfo.InvariantCulture);
 	}
 
 
@@ -46,12 +47,12 @@ public class User{
 		if(initData.ContainsKey("metalAds")){
 			metalAds = initData.GetString("metalAds");
 		}else{
-			metalAds = DateTime.UtcNow.AddDays(-1).ToString();
+			metalAds = DateTime.UtcNow.AddDays(-1).ToString(CultureInfo.InvariantCulture);
 		}
 		if(initData.ContainsKey("quartzAds")){
 			quartzAds = initData.GetString("quartzAds");
 		}else{
-			quartzAds = DateTime.UtcNow.AddDays(-1).ToString();
+			quartzAds = DateTime.UtcNow.AddDays(-1).ToString(CultureInfo.InvariantCulture);
 		}
 	}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,7 +31,11 @@ public class ProfileTests
         user.Adventure.Stargen.Metal = 1234;
         user.Adventure.Stargen.Quartz = 7;
         user.Adventure.BasicPlanets[3].IsComplete = EPlanetState.Won;
+        // Saved under another locale than the one that loads it.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         DataManager.Instance.SaveUser();
+        CultureInfo.CurrentCulture = culture;
         Game.Do("click SFX");
         Restart();
 

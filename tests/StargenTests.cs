@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -72,7 +73,7 @@ public class StargenTests
         Assert.Equal(1000, Data.Metal);
         Assert.False(sg.MetalAds.activeSelf);
         Assert.False(Open(500, 1000, 0).MetalAds.activeSelf);
-        DataManager.Instance.CurrentUser.MetalAds = DateTime.UtcNow.AddHours(-13).ToString();
+        DataManager.Instance.CurrentUser.MetalAds = DateTime.UtcNow.AddHours(-13).ToString(CultureInfo.InvariantCulture);
         Assert.True(Open(500, 1000, 0).MetalAds.activeSelf);
 
         // All of it was saved.
