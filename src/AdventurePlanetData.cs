@@ -69,6 +69,7 @@ public class AdventureData {
 			extraPlanets.Add (new AdventurePlanetData(extraArray[i].Obj));
 		}
 		CheckPlanetsTime ();
+		CheckExtraPlanetsTime ();
 
 		lastPrimary = (ESatellite)(int)Enum.Parse (typeof(ESatellite), initData.GetString("lastPrimary"));
 		lastSupport = (ESatellite)(int)Enum.Parse (typeof(ESatellite), initData.GetString("lastSupport"));
@@ -217,11 +218,7 @@ public class AdventureData {
 
 		int hourDiff;
 		for (int i = extraPlanets.Count - 1; i >= 0; i--) {
-			if (extraPlanets [i].DateData.Day == DateTime.UtcNow.Day) {
-				hourDiff = Math.Abs (extraPlanets [i].DateData.Hour - DateTime.UtcNow.Hour);
-			} else {
-				hourDiff = Math.Abs(extraPlanets [i].DateData.Hour-24) + DateTime.UtcNow.Hour;
-			}
+			hourDiff = (int)Math.Abs (DateTime.UtcNow.Subtract (extraPlanets [i].DateData).TotalHours);
 
 			if(hourDiff > basicPlanetsOnScreen){
 				extraPlanets.RemoveAt (i);

@@ -31,6 +31,9 @@ public class ProfileTests
         user.Adventure.Stargen.Metal = 1234;
         user.Adventure.Stargen.Quartz = 7;
         user.Adventure.BasicPlanets[3].IsComplete = EPlanetState.Won;
+        // An extra planet lasts 12 hours: the one from a month ago goes at the next load.
+        user.Adventure.ExtraPlanets.Add(new AdventurePlanetData(System.DateTime.UtcNow.AddHours(-1), EPlanetState.NotPlayed));
+        user.Adventure.ExtraPlanets.Add(new AdventurePlanetData(System.DateTime.UtcNow.AddMonths(-1), EPlanetState.NotPlayed));
         // Saved under another locale than the one that loads it.
         CultureInfo culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
@@ -45,6 +48,7 @@ public class ProfileTests
         Assert.Equal(7, loaded.Adventure.Stargen.Quartz);
         Assert.Equal(user.Adventure.BasicPlanets.Select(p => p.DateData + " " + p.IsComplete),
             loaded.Adventure.BasicPlanets.Select(p => p.DateData + " " + p.IsComplete));
+        Assert.Single(loaded.Adventure.ExtraPlanets);
         Assert.Equal(user.LastSession, loaded.LastSession, 1000f);
         Assert.False(loaded.IsCheating);
         Assert.False(DataManager.Instance.SoundFX);
