@@ -197,7 +197,7 @@ public class SatelliteTests
     public void TheSupportOrbitTurnsToAMeteorAndFiresByItself()
     {
         Level(ESatellite.Laser, support: ESatellite.Missile);
-        Meteor meteor = Drop(-6, 6);
+        Meteor meteor = Drop(-7, 7);
         Game.Run(2);
         Assert.True(meteor == null);
         Assert.InRange(Control.Instance.GetRotation(1), 30f, 60f);
