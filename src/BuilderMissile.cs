@@ -35,7 +35,7 @@ public class BuilderMissile{
 		MissileSatellite missileSatellite = satellite.GetComponent<MissileSatellite>();
 		if (missileSatellite == null)
 			return false;
-		Missile missile = missileSatellite.missile.GetComponent<Missile>();
+		Missile missile = GetMissile (missileSatellite).GetComponent<Missile>();
 		missile.damage+= missile.damage * percentage;
 		missileSatellite.missile = missile.gameObject;
 		return true;

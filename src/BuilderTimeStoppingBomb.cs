@@ -53,10 +53,13 @@ public class BuilderTimeStoppingBomb {
 			go = missileSatellite.currentMissile;
 		else
 			go = missileSatellite.missile;
-		GameObject StopArea = GameObject.Instantiate(go.GetComponent<TimeStoppingMissile>().stoppingArea, Vector3.zero, satellite.transform.rotation) as GameObject;
+		GameObject missile = GameObject.Instantiate (go, Vector3.zero, satellite.transform.rotation) as GameObject;
+		missile.SetActive (false);
+		GameObject StopArea = GameObject.Instantiate(missile.GetComponent<TimeStoppingMissile>().stoppingArea, Vector3.zero, satellite.transform.rotation) as GameObject;
 		StopArea.SetActive(false);
 		StopArea.GetComponent<TimeStoppingBomb>().life*= percentage +1;
-		go.GetComponent<TimeStoppingMissile>().stoppingArea = StopArea;
+		missile.GetComponent<TimeStoppingMissile>().stoppingArea = StopArea;
+		missileSatellite.currentMissile = missile;
 		return true;
 	}
 	

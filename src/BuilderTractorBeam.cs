@@ -17,8 +17,8 @@ public class BuilderTractorBeam {
 			return false;
 		tb.range +=tb.range *percentage;
 		BoxCollider bc = (BoxCollider)tb.collider;
-		bc.size += new Vector3(0, bc.size.y, 0);
-		bc.center += new Vector3(0, bc.center.y, 0);
+		bc.size += new Vector3(0, bc.size.y * percentage, 0);
+		bc.center += new Vector3(0, bc.center.y * percentage, 0);
 		return true;
 	}
 
