@@ -56,8 +56,7 @@ public class Control : MonoBehaviour {
 		get { return difficulty; }
 		set
 		{
-			difficulty = value;
-			SetDifficulty();
+			ChangeDifficulty( value );
 		}
 	}
 

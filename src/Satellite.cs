@@ -43,13 +43,13 @@ public class Satellite : MonoBehaviour {
 		listeners.Remove(listener);
 	}
 
-	void NotifySatellitedHit(){
+	protected void NotifySatellitedHit(){
 		foreach(ISatelliteListener listener in listeners){
 			listener.SatelliteHit(this);
 		}
 	}
 
-	void NotifySatelliteDestroyed(){
+	protected void NotifySatelliteDestroyed(){
 		foreach(ISatelliteListener listener in listeners){
 			listener.SatelliteDestroyed(this);
 		}

@@ -45,11 +45,13 @@ public class StargenData {
 		for(int i = 0; i < modulesData.Length; i++){
 			modulesToAdd.Add(ModuleData.GetModuleData(modulesData[i].Obj));
 		}
-		return new StargenData(
+		StargenData stargen = new StargenData(
 			(int)obj.GetNumber("energy"),
 			(int)obj.GetNumber("metal"),
 			(int)obj.GetNumber("quartz"),
 			modulesToAdd);
+		stargen.InitDictionary();
+		return stargen;
 	}
 
 	public JSONObjectBoomlagoon GetJSONObject(){
