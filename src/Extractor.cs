@@ -54,9 +54,9 @@ public class Extractor : MonoBehaviour, IMeteorListener, IPlanetListener {
 		if(!activeGenerator)
 			return;
 		
-		// E forces completion at once; setting complete keeps the countdown branch below from also
-		// firing.
-		if(Input.GetKeyDown(KeyCode.E)){
+		// E forces completion at once while the level is still on; setting complete keeps the
+		// countdown branch below from also firing.
+		if(Input.GetKeyDown(KeyCode.E) && !complete && !planetDestroyed){
 			this.timeCounter = this.maxTime;
 			this.complete = true;
 			PlanetCompleted();
