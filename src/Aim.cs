@@ -98,8 +98,8 @@ public class Aim : SatelliteAI {
 
     float PonderateCloseness(float rot)
     {
-        float last = Mathf.Max(rot % 360, Control.Instance.GetRotation() % 360);
-        float first = Mathf.Min(rot % 360, Control.Instance.GetRotation() % 360);
+        float last = Mathf.Max((rot + 360) % 360, Control.Instance.GetRotation() % 360);
+        float first = Mathf.Min((rot + 360) % 360, Control.Instance.GetRotation() % 360);
         float difference = last-first;
         if(difference > 180)
         {

@@ -758,6 +758,8 @@ public class Control : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 			elapsedTime += Time.deltaTime;
 		}
+		Camera.main.transform.position = end;
+		ComputerInput.center = centerEnd;
 	}
 
 	#region Level functions

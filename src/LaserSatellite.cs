@@ -75,6 +75,7 @@ public class LaserSatellite: ContinuousSatellite {
 			Ray ray = new Ray(transform.position, v.normalized);
 			RaycastHit[] hits = Physics.RaycastAll(ray,range);
 			if(hits.Length >0){
+				lastHit[i] = null;
 				hits = RaycastHelper.SortByDistance(hits, gameObject);
 				for( int j = 0; j<hits.Length ; j++){
 					if(hits[j].collider.gameObject.CompareTag(ETags.Meteor.ToString())){

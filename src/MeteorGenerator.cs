@@ -176,7 +176,7 @@ public class MeteorGenerator : MonoBehaviour, IMeteorListener
         var instance = (GameObject)Instantiate(meteorzDictionary[meteor],
                                         position,
                                         meteorzDictionary[meteor].transform.rotation);
-        instance.rigidbody.angularVelocity = Vector3.forward * Random.Range(-1, 1);
+        instance.rigidbody.angularVelocity = Vector3.forward * Random.Range(-1f, 1f);
         instance.transform.parent = meteors.transform;
         var m = instance.GetComponent<Meteor>();
         m.acceleration = acceleration;

@@ -40,8 +40,8 @@ public class Meteorz : MonoBehaviour {
 		set{
 			this.shouldShowAd = value;
 			if(!value){
-				StopCoroutine(AdReloadtime());
-				StartCoroutine(AdReloadtime());
+				StopCoroutine("AdReloadtime");
+				StartCoroutine("AdReloadtime");
 			}
 		}
 	}

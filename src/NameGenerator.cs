@@ -20,16 +20,16 @@ public class NameGenerator
 
     public static char GetMinus()
     {
-        return (char)UnityEngine.Random.Range(97, 122);
+        return (char)UnityEngine.Random.Range(97, 123);
     }
 
     public static char GetMayus()
     {
-        return (char)UnityEngine.Random.Range(65, 90);
+        return (char)UnityEngine.Random.Range(65, 91);
     }
 
     public static char GetNumber()
     {
-        return (char)UnityEngine.Random.Range(48, 57);
+        return (char)UnityEngine.Random.Range(48, 58);
     }
 }
