@@ -56,16 +56,16 @@ public class StargenData {
 
 	public JSONObjectBoomlagoon GetJSONObject(){
 		JSONObjectBoomlagoon obj = new JSONObjectBoomlagoon();
-		obj.Add("energy",(JSONValue)energy);
-		obj.Add("metal",(JSONValue)metal);
-		obj.Add("quartz",(JSONValue)quartz);
+		obj.Add("energy",energy);
+		obj.Add("metal",metal);
+		obj.Add("quartz",quartz);
 		
 		JSONArray modulesData = new JSONArray();
 		for(int i = 0; i < modules.Count; i++){
 			modulesData.Add( modules[i].GetJSONObject());
 		}
 		
-		obj.Add("modules",(JSONValue)modulesData);
+		obj.Add("modules",modulesData);
 		
 		return obj;
 	}

@@ -23,11 +23,11 @@ public class TutorialData {
 	}
 	public JSONObjectBoomlagoon GetJSONObject(){
 		return new JSONObjectBoomlagoon{
-			{"changeOrbit",(JSONValue)changeOrbit},
-			{"firstLevel",(JSONValue)firstLevel},
-			{"upgrade",(JSONValue)upgrade},
-			{"planetSelection",(JSONValue)planetSelection},
-			{"stargen",(JSONValue)Stargen}
+			{"changeOrbit",changeOrbit},
+			{"firstLevel",firstLevel},
+			{"upgrade",upgrade},
+			{"planetSelection",planetSelection},
+			{"stargen",Stargen}
 		};
 	}
 

@@ -47,13 +47,13 @@ public class UpgradeData {
 
 	public JSONObjectBoomlagoon GetJSONObject(){
 		return new JSONObjectBoomlagoon{
-				{"id",(JSONValue)id},
-				{"name",(JSONValue)name},
-				{"desc",(JSONValue)desc},
-				{"energyCost",(JSONValue)energyCost},
-				{"metalCost",(JSONValue)metalcost},
-				{"quartzCost",(JSONValue)quartzCost},
-				{"bought",(JSONValue)bought}
+				{"id",id},
+				{"name",name},
+				{"desc",desc},
+				{"energyCost",energyCost},
+				{"metalCost",metalcost},
+				{"quartzCost",quartzCost},
+				{"bought",bought}
 			};
 	}
 

@@ -38,9 +38,9 @@ public abstract class UpgradeableModuleData : ModuleData {
 	
 	public override JSONObjectBoomlagoon GetJSONObject(){
 		JSONObjectBoomlagoon obj = base.GetJSONObject();
-		obj.Add("metalCost",(JSONValue)metalCost);
-		obj.Add("quartzCost",(JSONValue)quartzCost);
-		obj.Add("isSuport",(JSONValue)isSupport);
+		obj.Add("metalCost",metalCost);
+		obj.Add("quartzCost",quartzCost);
+		obj.Add("isSuport",isSupport);
 		
 		JSONArray upgradesArray = new JSONArray();
 		
@@ -49,7 +49,7 @@ public abstract class UpgradeableModuleData : ModuleData {
 			
 			upgradesArray.Add(u.GetJSONObject());
 		}
-		obj.Add("upgrades",(JSONValue) upgradesArray);
+		obj.Add("upgrades",upgradesArray);
 		return obj;
 	}
 

@@ -58,15 +58,15 @@ public class User{
 
 	public JSONObjectBoomlagoon GetJSONObject(){
 		return new JSONObjectBoomlagoon{
-			{"name",(JSONValue)name},
-			{"adventure",(JSONValue)adventure.GetJSONObject()},
-			{"lastSession",(JSONValue) lastSession},
-			{"tutorial",(JSONValue)tutorial.GetJSONObject()},
-			{"fbUser",(JSONValue)fbUser},
-			{"rate",(JSONValue)rate},
-			{"rateDate",(JSONValue)rateDate},
-			{"metalAds",(JSONValue)metalAds},
-			{"quartzAds",(JSONValue)quartzAds},
+			{"name",name},
+			{"adventure",adventure.GetJSONObject()},
+			{"lastSession",lastSession},
+			{"tutorial",tutorial.GetJSONObject()},
+			{"fbUser",fbUser},
+			{"rate",rate},
+			{"rateDate",rateDate},
+			{"metalAds",metalAds},
+			{"quartzAds",quartzAds},
 		};
 	}
 
