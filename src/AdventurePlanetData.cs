@@ -71,8 +71,8 @@ public class AdventureData {
 		CheckPlanetsTime ();
 		CheckExtraPlanetsTime ();
 
-		lastPrimary = (ESatellite)(int)Enum.Parse (typeof(ESatellite), initData.GetString("lastPrimary"));
-		lastSupport = (ESatellite)(int)Enum.Parse (typeof(ESatellite), initData.GetString("lastSupport"));
+		lastPrimary = (ESatellite)Enum.Parse (typeof(ESatellite), initData.GetString("lastPrimary"));
+		lastSupport = (ESatellite)Enum.Parse (typeof(ESatellite), initData.GetString("lastSupport"));
 	}
 
 	public static AdventureData GetAdventureData (JSONObjectBoomlagoon obj){
@@ -89,8 +89,8 @@ public class AdventureData {
 			extra.Add (AdventurePlanetData.GetAdventurePlanetData(extraArray[i].Obj));
 		}
 
-		ESatellite lastPrimary = (ESatellite)(int)Enum.Parse (typeof(ESatellite), obj.GetString("lastPrimary"));
-		ESatellite lastSupport = (ESatellite)(int)Enum.Parse (typeof(ESatellite), obj.GetString("lastSupport"));
+		ESatellite lastPrimary = (ESatellite)Enum.Parse (typeof(ESatellite), obj.GetString("lastPrimary"));
+		ESatellite lastSupport = (ESatellite)Enum.Parse (typeof(ESatellite), obj.GetString("lastSupport"));
 	
 		return new AdventureData(
 			(int)obj.GetNumber ("totalMeteorz"),

@@ -6,10 +6,6 @@ public class AdvertisingManager : MonoBehaviour
 {
 	public static AdvertisingManager Instance;
 
-	public AdvertisingManager ()
-	{
-	}
-
 	void Awake() {
 		if (Advertisement.isSupported) { // If the platform supports Unity Ads
 			Advertisement.allowPrecache = true;

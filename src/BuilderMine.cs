@@ -36,7 +36,7 @@ public class BuilderMine {
 		GameObject go = GetMissile (mine);
 		Mine m = go.GetComponent<Mine>();
 		m.scopExplosionRadius+= m.scopExplosionRadius * percentage;
-		mine.mine = go.gameObject;
+		mine.mine = go;
 		return true;
 	}
 	

@@ -36,9 +36,7 @@ public class DataManager
     public void InitializeData(){
 
 		string versionPlayer = PlayerPrefs.GetString ("versionData");
-		bool versionFlag = !versionPlayer.Equals (versionData);
-
-		if (versionFlag) {
+		if (!versionPlayer.Equals (versionData)) {
 			PlayerPrefs.DeleteAll ();
 			PlayerPrefs.SetString ("versionData", versionData);
 			PlayerPrefs.Save ();
@@ -126,8 +124,7 @@ public class DataManager
         {
             throw new NoDataFoundException();
         }
-        User user = new User(jsonObj);
-        return user;
+        return new User(jsonObj);
     }
 
 

@@ -191,8 +191,7 @@ public class MeteorGenerator : MonoBehaviour, IMeteorListener
 
     public GameObject InstantiateComet()
     {
-        GameObject c = InstantiateMeteor(EMeteor.comet);
-        return c;
+        return InstantiateMeteor(EMeteor.comet);
     }
 
     private bool CheckPosition(Vector3 position, float radius)

@@ -61,11 +61,8 @@ public class Missile : MonoBehaviour {
 		Destroy(GetComponent<TrailRenderer>());
 
 		// Polls every 0.1 s so destroying the object does not cut off the sound.
-		while(true){
-			if(audio.isPlaying){
-				yield return new WaitForSeconds(0.1f);
-			}else
-				break;
+		while(audio.isPlaying){
+			yield return new WaitForSeconds(0.1f);
 		}
 
 		Destroy(gameObject);

@@ -24,7 +24,7 @@ public class ModuleUI : MonoBehaviour {
 	public void UpdateModuleState () {
 		ModuleData data = DataManager.Instance.CurrentUser.Adventure.Stargen.ModDictionary[module];
 		if (data is UpgradeableModuleData) {
-			if(!((UpgradeableModuleData) data).IsActive) {
+			if(!data.IsActive) {
 				bgButton.GetComponent<Image>().color = Color.gray;
 				text.GetComponent<Text>().color = Color.gray;
 			} else {

@@ -4,18 +4,15 @@ public class NameGenerator
 {
     public static string GetName()
     {
-        string nameString = string.Empty;
-        nameString +=
-            GetMayus() + string.Empty +
-            GetNumber() + string.Empty +
-            GetMinus() + string.Empty +
-            GetNumber() + string.Empty +
-            GetMinus() + string.Empty +
-            '-' + string.Empty +
-            GetNumber() + string.Empty +
+        return "" +
+            GetMayus() +
+            GetNumber() +
+            GetMinus() +
+            GetNumber() +
+            GetMinus() +
+            '-' +
+            GetNumber() +
             GetNumber();
-
-        return nameString;
     }
 
     public static char GetMinus()

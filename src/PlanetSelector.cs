@@ -202,7 +202,6 @@ public class PlanetSelector : MonoBehaviour {
 	private void CreatePlanet(AdventurePlanetData planetData) {
 		Ray ray = Camera.main.ScreenPointToRay(new Vector3(0, Screen.height * planetData.RelativeY , 0));
 		RaycastHit h;
-		h = new RaycastHit();
 		Physics.Raycast (ray, out h);
 
 		GameObject prefab;

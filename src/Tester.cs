@@ -21,9 +21,6 @@ public class Tester : MonoBehaviour {
     public float largeMeteorChance;
     public float planetHealth;
 
-    public Tester() {
-    }
-
     // Use this for initialization
     void Awake () {
         planet = new AdventurePlanetData(this.color, this.type);
