@@ -44,8 +44,8 @@ public class ImplodingBomb : MonoBehaviour {
 	void Start () {
 		rigidbody.angularVelocity = Vector3.forward*1;
 		planet = GameObject.FindGameObjectWithTag("Planet");
-		Physics.IgnoreLayerCollision(gameObject.layer, 8);
-		Physics.IgnoreLayerCollision(gameObject.layer, 9);
+		Physics.IgnoreLayerCollision(gameObject.layer, (int)ELayers.Satellites);
+		Physics.IgnoreLayerCollision(gameObject.layer, (int)ELayers.Asteroids);
 		StartCoroutine(Implode());
 		start = false;
 		StartCoroutine(WaitToBegin());

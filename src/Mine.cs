@@ -31,7 +31,7 @@ public class Mine : MonoBehaviour {
 		}
 
 		planet = GameObject.FindGameObjectWithTag("Planet");
-		Physics.IgnoreLayerCollision(gameObject.layer, 8);
+		Physics.IgnoreLayerCollision(gameObject.layer, (int)ELayers.Satellites);
 	}
 	
 	// Update is called once per frame

@@ -20,7 +20,7 @@ public class Missile : MonoBehaviour {
 			audio.clip = clips[Random.Range(0, clips.Length)];
 			audio.Play();
 		}
-		Physics.IgnoreLayerCollision(gameObject.layer, 8);
+		Physics.IgnoreLayerCollision(gameObject.layer, (int)ELayers.Satellites);
 	}
 
 	void OnCollisionEnter(Collision collision)
