@@ -168,9 +168,9 @@ public class AdventureData {
 
 			DateTime dateData = DateTime.UtcNow;
 
-			float seconds = -planetSpawnTime * (dateData.Minute/planetSpawnTime) + dateData.Minute;
+			float minutesPastSpawn = -planetSpawnTime * (dateData.Minute/planetSpawnTime) + dateData.Minute;
 
-			dateData = dateData.AddMinutes (-seconds);
+			dateData = dateData.AddMinutes (-minutesPastSpawn);
 			dateData = dateData.AddMinutes (planetSpawnTime+i*planetSpawnTime-basicPlanetsOnScreen*planetSpawnTime);
 			dateData = new DateTime (dateData.Year, dateData.Month, dateData.Day, dateData.Hour, dateData.Minute, 0);
 

@@ -14,8 +14,8 @@ public class BouncerSatellite :ArtificialSatellite {
 		if (on && c.tag == "Meteor") {
 			var meteor = c.transform.GetComponent<Meteor>();
 			if(meteor != null) meteor.Target = null;
-			Vector3 rotation = Vector3.Reflect(c.rigidbody.velocity, this.transform.up);
-			c.rigidbody.velocity = rotation * multiplier;
+			Vector3 reflected = Vector3.Reflect(c.rigidbody.velocity, this.transform.up);
+			c.rigidbody.velocity = reflected * multiplier;
 			if(DataManager.Instance.SoundFX) PlayClip();
 		}
 	}

@@ -3,43 +3,43 @@ using UnityEngine;
 public class BuilderImplodingBomb {
 
 	public static bool EnableExplode(GameObject satellite){
-		ImplodingBombSatellite mine = satellite.GetComponent<ImplodingBombSatellite>();
-		if (mine == null)
+		ImplodingBombSatellite bombSatellite = satellite.GetComponent<ImplodingBombSatellite>();
+		if (bombSatellite == null)
 			return false;
-		GameObject go = GetMissile (mine);
+		GameObject go = GetBomb (bombSatellite);
 		go.GetComponent<ImplodingBomb> ().explode = true;
 		return true;
 	}
 	
 	public static bool SetRadius(GameObject satellite, float radius){
-		ImplodingBombSatellite mine = satellite.GetComponent<ImplodingBombSatellite>();
-		if (mine == null)
+		ImplodingBombSatellite bombSatellite = satellite.GetComponent<ImplodingBombSatellite>();
+		if (bombSatellite == null)
 			return false;
-		GameObject go = GetMissile (mine);
+		GameObject go = GetBomb (bombSatellite);
 		go.GetComponent<ImplodingBomb> ().radius = radius;
 		return true;
 	}
 	
 	public static bool SetTimeToImplode(GameObject satellite, float time){
-		ImplodingBombSatellite mine = satellite.GetComponent<ImplodingBombSatellite>();
-		if (mine == null)
+		ImplodingBombSatellite bombSatellite = satellite.GetComponent<ImplodingBombSatellite>();
+		if (bombSatellite == null)
 			return false;
 		Debug.Log (time);
-			GameObject go = GetMissile (mine);
+			GameObject go = GetBomb (bombSatellite);
 		go.GetComponent<ImplodingBomb> ().timeToImplode = time;
 		return true;
 	}
 	
 	public static bool SetReoladingTime(GameObject satellite, float reloadingTime){
-		ImplodingBombSatellite mine = satellite.GetComponent<ImplodingBombSatellite>();
-		if (mine == null)
+		ImplodingBombSatellite bombSatellite = satellite.GetComponent<ImplodingBombSatellite>();
+		if (bombSatellite == null)
 			return false;
-		mine.reloadTime = reloadingTime;
+		bombSatellite.reloadTime = reloadingTime;
 		return true;
 	}
 
 	
-	private static GameObject GetMissile(ImplodingBombSatellite ms){
+	private static GameObject GetBomb(ImplodingBombSatellite ms){
 		GameObject go;
 		if (ms.currentBomb != null)
 			go = 

@@ -8,13 +8,13 @@ public class BuilderMine {
 		MineSatellite mine = satellite.GetComponent<MineSatellite>();
 		if (mine == null)
 			return false;
-		GameObject go = GetMissile (mine);
-		GameObject bal = GameObject.Instantiate(go.GetComponent<Mine>().homming, go.transform.position, go.transform.rotation) as GameObject;
-		bal.transform.parent = go.transform;
-		bal.GetComponent<HomingDevice>().radius = radius;
-		bal.transform.localScale = Vector3.one*radius*2;
-		bal.GetComponent<HomingDevice>().device = go;
-		bal.GetComponent<HomingDevice>().speed = speed;
+		GameObject go = GetMine (mine);
+		GameObject homing = GameObject.Instantiate(go.GetComponent<Mine>().homming, go.transform.position, go.transform.rotation) as GameObject;
+		homing.transform.parent = go.transform;
+		homing.GetComponent<HomingDevice>().radius = radius;
+		homing.transform.localScale = Vector3.one*radius*2;
+		homing.GetComponent<HomingDevice>().device = go;
+		homing.GetComponent<HomingDevice>().speed = speed;
 		return true;
 	}
 
@@ -22,7 +22,7 @@ public class BuilderMine {
 		MineSatellite mine = satellite.GetComponent<MineSatellite>();
 		if (mine == null)
 						return false;
-		GameObject go = GetMissile (mine);
+		GameObject go = GetMine (mine);
 		ClusterDevice cluster = go.AddComponent<ClusterDevice> ();
 		cluster.bombs = bombNumber;
 		cluster.bomb = go.GetComponent<Mine>().clusterBomb;
@@ -33,7 +33,7 @@ public class BuilderMine {
 		MineSatellite mine = satellite.GetComponent<MineSatellite>();
 		if (mine == null)
 			return false;
-		GameObject go = GetMissile (mine);
+		GameObject go = GetMine (mine);
 		Mine m = go.GetComponent<Mine>();
 		m.scopExplosionRadius+= m.scopExplosionRadius * percentage;
 		mine.mine = go;
@@ -48,7 +48,7 @@ public class BuilderMine {
 		return true;
 	}
 
-	private static GameObject GetMissile(MineSatellite ms){
+	private static GameObject GetMine(MineSatellite ms){
 		GameObject go;
 		if (ms.currentMine != null)
 			go = 

@@ -13,7 +13,7 @@ public class LaserModuleData : UpgradeableModuleData {
 	
 	public override int SetUpgrades (GameObject satellite)
 	{
-		int cost = 1;
+		int totalLasers = 1;
 		foreach(UpgradeData u in Upgrades){
 			if(u.Bought){
 				switch(u.Id){
@@ -23,6 +23,6 @@ public class LaserModuleData : UpgradeableModuleData {
 				}
 			}
 		}
-		return cost;
+		return totalLasers;
 	}
 }

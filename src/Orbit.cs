@@ -113,12 +113,12 @@ public class Orbit {
     /// <returns>Se o tiro foi disparado.</returns> 
     public bool Activate()
     {
-        bool all = false;
+        bool fired = false;
         foreach (ArtificialSatellite asat in satellites)
         {
-            all = asat.Shoot() || all; 
+            fired = asat.Shoot() || fired; 
         }
-        return all;
+        return fired;
     }
     
     public void Deactivate()

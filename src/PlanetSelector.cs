@@ -377,8 +377,8 @@ public class PlanetSelector : MonoBehaviour {
 		satB.Click();
 	}
 
-	internal void AddSatellitebutton(GameObject gameObject) {
-		satelliteButtons.Add(gameObject);
+	internal void AddSatellitebutton(GameObject button) {
+		satelliteButtons.Add(button);
 	}
 
 	public void ToggleHelp () {

@@ -340,13 +340,13 @@ public class Stargen : MonoBehaviour {
         GameObject b2 = dialogBox.transform.FindChild("No").gameObject;
         GameObject b3 = dialogBox.transform.FindChild("Ok").gameObject;
 
-        bool action = yes == null || no == null;
+        bool okOnly = yes == null || no == null;
 
-        b1.SetActive(!action);
-        b2.SetActive(!action);
-        b3.SetActive(action);
+        b1.SetActive(!okOnly);
+        b2.SetActive(!okOnly);
+        b3.SetActive(okOnly);
 
-        if (!action){
+        if (!okOnly){
             b1.GetComponent<Button>().onClick.RemoveAllListeners();
             b2.GetComponent<Button>().onClick.RemoveAllListeners();
             b1.GetComponent<Button>().onClick.AddListener(() => { yes(); } );
