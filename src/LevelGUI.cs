@@ -130,8 +130,8 @@ public class LevelGUI : MonoBehaviour, IPlanetListener, IExtractorListener
         float totalQuartz = DataManager.Instance.CurrentUser.Adventure.Stargen.Quartz;
         float totalMetal = DataManager.Instance.CurrentUser.Adventure.Stargen.Metal;
 
-        metal.text = totalMetal + string.Empty;
-        quartz.text = totalQuartz + string.Empty;
+        metal.text = totalMetal + "";
+        quartz.text = totalQuartz + "";
 
         GameObject bar = levelBar.transform.FindChild("Bar").gameObject;
         Text barText = levelBar.transform.FindChild("Energy").GetComponent<Text>();
@@ -186,7 +186,7 @@ public class LevelGUI : MonoBehaviour, IPlanetListener, IExtractorListener
         while (counter < Extractor.Instance.Quartz)
         {
             counter++;
-            quartz.text = (totalQuartz + counter) + string.Empty;
+            quartz.text = (totalQuartz + counter) + "";
             newQuartz.text = "+ " + counter;
             yield return new WaitForSeconds(0.2f);
         }
@@ -196,7 +196,7 @@ public class LevelGUI : MonoBehaviour, IPlanetListener, IExtractorListener
         while (counter < Extractor.Instance.Metal)
         {
             counter = Mathf.Min(counter + 5, Extractor.Instance.Metal);
-            metal.text = (totalMetal + counter) + string.Empty;
+            metal.text = (totalMetal + counter) + "";
             newMetal.text = "+ " + counter;
             yield return new WaitForSeconds(0.01f);
         }
@@ -217,7 +217,7 @@ public class LevelGUI : MonoBehaviour, IPlanetListener, IExtractorListener
 
     public void QuartzAcquired()
     {
-        quartzText.GetComponent<Text>().text = string.Empty + Extractor.Instance.Quartz;
+        quartzText.GetComponent<Text>().text = "" + Extractor.Instance.Quartz;
     }
 
     public void LevelComplete()
@@ -227,12 +227,12 @@ public class LevelGUI : MonoBehaviour, IPlanetListener, IExtractorListener
 
     public void QuartzChanged()
     {
-        quartzText.GetComponent<Text>().text = string.Empty + Extractor.Instance.Quartz;
+        quartzText.GetComponent<Text>().text = "" + Extractor.Instance.Quartz;
     }
 
     public void MetalAcquired()
     {
-        metalText.GetComponent<Text>().text = string.Empty + Extractor.Instance.Metal;
+        metalText.GetComponent<Text>().text = "" + Extractor.Instance.Metal;
     }
 
     public void PauseClick()

@@ -183,8 +183,8 @@ public class PlanetSelector : MonoBehaviour {
 			DateTime now = DateTime.UtcNow;
 			//calculate when's the next
 			DateTime end = DateTime.UtcNow;
-			float setTime = -AdventureData.planetSpawnTime * (end.Minute/AdventureData.planetSpawnTime) + end.Minute;
-			end = end.AddMinutes(-setTime + AdventureData.planetSpawnTime);
+			float minutesPastSpawn = -AdventureData.planetSpawnTime * (end.Minute/AdventureData.planetSpawnTime) + end.Minute;
+			end = end.AddMinutes(-minutesPastSpawn + AdventureData.planetSpawnTime);
 			end = end.Subtract(new TimeSpan(0,0,end.Second));
 			int timeToMin = (end - now).Minutes;
 			int timeToSec = (end - now).Seconds;
