@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6, 7, 8, 18, 19, 21: levels through the host's scenes, and the rules they rest on.</summary>
+/// <summary>Levels through the host's scenes, and the rules they rest on.</summary>
 [Collection("Game")]
 public class LevelTests
 {
@@ -63,7 +63,7 @@ public class LevelTests
     static bool Active(string name) => GameObject.Find(name) != null && GameObject.Find(name).activeInHierarchy;
 
     [Fact]
-    public void Job6_AWonLevelAddsTheRewardsSavesThemAndMarksThePlanetWon()
+    public void AWonLevelAddsTheRewardsSavesThemAndMarksThePlanetWon()
     {
         AdventurePlanetData planet = StartLevel();
         int metal = Player.Adventure.Stargen.Metal, energy = Player.Adventure.Stargen.Energy;
@@ -92,7 +92,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job6_APlanetWithoutHealthIsLostAndDestroyedOnce()
+    public void APlanetWithoutHealthIsLostAndDestroyedOnce()
     {
         AdventurePlanetData planet = StartLevel();
         // A large meteor takes the planet's last health; a second one hits a destroyed planet.
@@ -133,7 +133,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job7_DoubleTapOnThePlanetSpendsAQuartzToClearTheScreenElseThePlanetSwells()
+    public void DoubleTapOnThePlanetSpendsAQuartzToClearTheScreenElseThePlanetSwells()
     {
         StartLevel();
         Transform planet = Extractor.Planet.transform;
@@ -157,7 +157,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job8_TheFirstPlayIsTheTutorialWhichStartsAfterTheFirstShot()
+    public void TheFirstPlayIsTheTutorialWhichStartsAfterTheFirstShot()
     {
         Game.Start();
         Game.Do("click Play");
@@ -183,7 +183,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job18_TheTestLevelTakesTheTestersValuesFromTheCommandLine()
+    public void TheTestLevelTakesTheTestersValuesFromTheCommandLine()
     {
         Game.Start();
         LevelScene.StartTest(new[] { "--test-level", "Missile", "Bouncer", "--planet", "LargeMeteorz",
@@ -200,7 +200,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job19_TheDifficultyAndMeteorDelayComeFromThePlayersLevelAndThePlanetType()
+    public void TheDifficultyAndMeteorDelayComeFromThePlayersLevelAndThePlanetType()
     {
         StartLevel(EPlanetType.SmallMeteorz, false);
         Assert.Equal(0f, Control.Instance.Difficulty);
@@ -221,7 +221,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job21_TheFreeVersionShowsAnAdAfterAWinThenWaits()
+    public void TheFreeVersionShowsAnAdAfterAWinThenWaits()
     {
         StartLevel();
         Assert.False(Meteorz.Instance.fullVersion);

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 (main menu), 3 (story intro), 20 (music and sounds) and 22 (MD5).</summary>
+/// <summary>The main menu, the story intro, music and sounds, and MD5.</summary>
 [Collection("Game")]
 public class MenuTests
 {

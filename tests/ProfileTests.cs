@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1 (profiles) and the error paths of the saved profile.</summary>
+/// <summary>Profiles and the error paths of the saved profile.</summary>
 [Collection("Game")]
 public class ProfileTests
 {

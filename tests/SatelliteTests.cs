@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 to 17: each satellite in a level, set up by the Tester (the test-level option), with all
+/// Each satellite in a level, set up by the Tester (the test-level option), with all
 /// its upgrades bought in the profile, against meteors put where the case needs them; and the
 /// support orbit's AI.
 /// </summary>

@@ -83,7 +83,7 @@ public class StargenTests
         Assert.Equal(1000, Data.Metal);
     }
 
-    // Job 19: the player's level (from energy) caps the modules: floor(level) / 3 + 2, the Stargen counted.
+    // The player's level (from energy) caps the modules: floor(level) / 3 + 2, the Stargen counted.
     [Theory]
     [InlineData(400, 2)]
     [InlineData(430, 3)]
